@@ -6,8 +6,6 @@ public class FULLAD_GAME : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        int z = Random.Range(0, 100);
-
         // Requests an interstitial when the scene starts, then waits for it in ReceiveAD.
         AdMobAndroid.requestInterstital("YOUR_ADMOB_INTERSTITIAL_ID");
         StartCoroutine("ReceiveAD");

@@ -6,8 +6,6 @@ public class TestAD : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        int z = Random.Range(0, 100);
-
             // Same flow as FULLAD_GAME: request an interstitial, then wait for it.
             AdMobAndroid.requestInterstital("YOUR_ADMOB_INTERSTITIAL_ID");
             StartCoroutine("ReceiveAD");
