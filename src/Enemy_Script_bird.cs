@@ -5,11 +5,11 @@ public class Enemy_Script_bird : MonoBehaviour {
 	public float jumptime;
 	public float addpower;
 	private float timestream;
-	private bool  statue;
+	private bool  alive;
 	// Use this for initialization
 	void Start () {
 		timestream=0;
-		statue=true;
+		alive=true;
 	}
 	
 	// Update is called once per frame
@@ -27,22 +27,22 @@ public class Enemy_Script_bird : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// statue makes scoring happen once; later hits during the 0.5 s before destruction add
+	/// alive makes scoring happen once; later hits during the 0.5 s before destruction add
 	/// nothing.
 	/// </summary>
 	void hitted(){
-		if(statue){
+		if(alive){
 			Game.score++;
 			Destroy(gameObject, 0.5f);
 		}
-		statue=false;
+		alive=false;
 
 
 	}
 	void OnTriggerEnter(Collider other){
 
 		// Only a live enemy reaching the diebox ends the game; a hit one falling in does not.
-		if(other.tag=="diebox" && statue==true ){
+		if(other.tag=="diebox" && alive==true ){
 
 		    Game.game_state=9;
 		}
